@@ -43,8 +43,8 @@ namespace Fendavia
 			{
 				// Labels show distance divided by 6 and rounded, e.g. 63 units gives 10.5, shown
 				// as "10m" because Math.Round rounds halves to even.
-				for (ushort i = 0; i < 7; i++) this.characters[i].GetComponentInChildren<TextMesh>().text = this.characters[i].name + " (" + System.Math.Round(Vector3.Distance(characters[i].transform.position, this.transform.position) / 6f, 0) + "m)";
-				for (ushort i = 0; i < this.clones.Count; i++) this.clones[i].GetComponentInChildren<TextMesh>().text = this.clones[i].name + " (Clone) (" + System.Math.Round(Vector3.Distance(clones[i].transform.position, this.transform.position) / 6f, 0) + "m)";
+				for (ushort i = 0; i < 7; i++) this.characters[i].GetComponentInChildren<TextMesh>(true).text = this.characters[i].name + " (" + System.Math.Round(Vector3.Distance(characters[i].transform.position, this.transform.position) / 6f, 0) + "m)";
+				for (ushort i = 0; i < this.clones.Count; i++) this.clones[i].GetComponentInChildren<TextMesh>(true).text = this.clones[i].name + " (Clone) (" + System.Math.Round(Vector3.Distance(clones[i].transform.position, this.transform.position) / 6f, 0) + "m)";
 			}
 			return;
 		}
@@ -443,7 +443,7 @@ namespace Fendavia
 				if (this.StandardButton(0f, 25f, "Enable '42': " + ModMenuBase.enableFourtyTwo, false, 21)) ModMenuBase.enableFourtyTwo = !ModMenuBase.enableFourtyTwo;
 				// Update only rewrites label text while the meter is on, so toggling resets every
 				// label to its plain name.
-				if (this.StandardButton(0f, 50f, "Enable Character Distance Meter: " + ModMenuBase.entityDistance, false, 22)) { ModMenuBase.entityDistance = !ModMenuBase.entityDistance; for (ushort i = 0; i < 7; i++) this.characters[i].GetComponentInChildren<TextMesh>().text = this.characters[i].name; for (ushort i = 0; i < this.clones.Count; i++) this.clones[i].GetComponentInChildren<TextMesh>().text = this.clones[i].name + " (Clone)"; }
+				if (this.StandardButton(0f, 50f, "Enable Character Distance Meter: " + ModMenuBase.entityDistance, false, 22)) { ModMenuBase.entityDistance = !ModMenuBase.entityDistance; for (ushort i = 0; i < 7; i++) this.characters[i].GetComponentInChildren<TextMesh>(true).text = this.characters[i].name; for (ushort i = 0; i < this.clones.Count; i++) this.clones[i].GetComponentInChildren<TextMesh>(true).text = this.clones[i].name + " (Clone)"; }
 				GUI.EndScrollView();
 			}
 			return;
@@ -504,7 +504,7 @@ namespace Fendavia
 			{
 				if (this.placeholders.tempCharacterId == 3) { if (this.StandardButton(0f, this.characterOptionsMax, "Cooldown: " + (!ModMenuBase.noBullyTimeout).ToString(), false, 24)) ModMenuBase.noBullyTimeout = !ModMenuBase.noBullyTimeout; }
 				else if (this.placeholders.tempCharacterId == 5) { if (this.StandardButton(0f, this.characterOptionsMax, "Cooldown: " + (!ModMenuBase.noSweepTimeout).ToString(), false, 24)) ModMenuBase.noSweepTimeout = !ModMenuBase.noSweepTimeout; }
-				else if (this.placeholders.tempCharacterId == 6) ModMenuBase.firstPrizeRotationMultiplier = this.ValueEditor(this.characterOptionsMax, "Turning-Speed Slowdown:", ModMenuBase.firstPrizeRotationMultiplier.ToString(), 0, false, 25);
+				else if (this.placeholders.tempCharacterId == 6) ModMenuBase.firstPrizeRotationMultiplier = this.ValueEditor(this.characterOptionsMax, "Turning-Speed Slowdown:", ModMenuBase.firstPrizeRotationMultiplier.ToString(), 2, false, 25);
 			}
 		}
 
