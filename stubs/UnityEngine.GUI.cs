@@ -100,7 +100,7 @@ namespace UnityEngine
 
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)
 		{
-			Vector2 offset = GUI.scrollOffsets.Count == 0 ? new Vector2(0f, 0f) : GUI.scrollOffsets.Peek();
+			Vector2 offset = GUI.Offset();
 			GUI.scrollOffsets.Push(new Vector2(offset.x + position.x - scrollPosition.x, offset.y + position.y - scrollPosition.y));
 			return scrollPosition;
 		}
@@ -129,12 +129,18 @@ namespace UnityEngine
 			GUI.controlId++;
 			if (GUI.nextControlName != null) GUI.namedControls[GUI.nextControlName] = GUI.controlId;
 			GUI.nextControlName = null;
-			Vector2 offset = GUI.scrollOffsets.Count == 0 ? new Vector2(0f, 0f) : GUI.scrollOffsets.Peek();
+			Vector2 offset = GUI.Offset();
 			Vector3 topLeft = GUI.matrix.MultiplyPoint(new Vector3(position.x + offset.x, position.y + offset.y, 0f));
 			Vector3 bottomRight = GUI.matrix.MultiplyPoint(new Vector3(position.x + offset.x + position.width, position.y + offset.y + position.height, 0f));
 			Rect screen = new Rect(topLeft.x, topLeft.y, bottomRight.x - topLeft.x, bottomRight.y - topLeft.y);
 			if (Event.current.type == EventType.Repaint) GUI.drawn.Add((kind, screen, text));
 			return screen;
+		}
+
+		// The shift of the innermost open scroll view.
+		private static Vector2 Offset()
+		{
+			return GUI.scrollOffsets.Count == 0 ? new Vector2(0f, 0f) : GUI.scrollOffsets.Peek();
 		}
 
 		private static bool Clicked(Rect screen)
