@@ -71,15 +71,16 @@ namespace Example
 			return output.ToString();
 		}
 
-		// Update, OnGUI for the frame's event, OnGUI for a Repaint, then the end of the frame.
+		// Update, OnGUI for the frame's event, OnGUI for a Repaint, each pass ended as the engine does, then the end of the frame.
 		private void Frame(Event input, StringBuilder output)
 		{
 			Input.keyPressed = input.keyCode;
+			Action pass = () => { this.menu.OnGUI(); GUI.End(); };
 			Host.Call(this.menu.Update, output);
 			GUI.Begin(input);
-			Host.Call(this.menu.OnGUI, output);
+			Host.Call(pass, output);
 			GUI.Begin(new Event { type = EventType.Repaint });
-			Host.Call(this.menu.OnGUI, output);
+			Host.Call(pass, output);
 			Input.keyPressed = KeyCode.None;
 			Engine.EndOfFrame();
 			return;

@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine's immediate-mode GUI: a control's rect is shifted by each open scroll view and mapped
 // through GUI.matrix to the screen; a MouseDown inside a Button or TextField is taken by it, and a focused TextField
-// takes the typed keys. On a Repaint each control is recorded in GUI.drawn for the host to print.
+// takes the typed keys. On a Repaint each control is recorded in GUI.drawn for the host to print. A pass that leaves a
+// scroll view open is an error, as in the engine.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -68,6 +70,13 @@ namespace UnityEngine
 			// A click anywhere takes the focus off a field; a click in a field gives it back.
 			if (e.type == EventType.MouseDown) GUI.keyboardControl = 0;
 			if (e.type == EventType.Repaint) GUI.drawn.Clear();
+			return;
+		}
+
+		// Ends an OnGUI pass that returned.
+		public static void End()
+		{
+			if (GUI.scrollOffsets.Count != 0) throw new InvalidOperationException("The OnGUI pass left " + GUI.scrollOffsets.Count + " scroll view(s) open.");
 			return;
 		}
 
