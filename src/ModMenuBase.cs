@@ -5,7 +5,7 @@ namespace Fendavia
 {
 	public class ModMenuBase :MonoBehaviour
 	{
-		public ModMenuBase() : base()
+		public ModMenuBase()
 		{
 			mainScrollPosition = new Vector2(0f, 0f);
 			this.menuSize = 5;
@@ -255,7 +255,7 @@ namespace Fendavia
 				GUI.EndScrollView();
 				if (max > 1) if (this.StandardButton(335f, 415f, "Bulk Editor", true)) this.subMenu = 1.2f;
 			}
-			else if (this.subMenu == 1.1f) //1.1f
+			else if (this.subMenu == 1.1f)
 			{
 				GUI.Box(new Rect(330f, 120f, 315f, 320f), "Character Modifier: <b>" + this.characters[this.placeholders.tempCharacterId].name + "</b>");
 				this.subScrollPosition = GUI.BeginScrollView(new Rect(335f, 140f, 310f, 300f), this.subScrollPosition, new Rect(0f, 0f, 290f, 300f), false, true);
@@ -347,7 +347,7 @@ namespace Fendavia
 				GUI.EndScrollView();
 				return;
 			}
-			else if (this.subMenu == 2.1f) //2.1f
+			else if (this.subMenu == 2.1f)
 			{
 				GUI.Box(new Rect(330f, 120f, 315f, 320f), "Inventory Editor");
 				this.subScrollPosition = GUI.BeginScrollView(new Rect(335f, 140f, 310f, 300f), this.subScrollPosition, new Rect(0f, 0f, 290f, 300f), false, true);
@@ -378,7 +378,7 @@ namespace Fendavia
 				GUI.EndScrollView();
 				this.ButtonBack(2f);
 			}
-			else if (this.subMenu == 2.4f) //2.4f
+			else if (this.subMenu == 2.4f)
 			{
 				this.ItemEditor(this.placeholders.tempItemEditorID);
 			}
@@ -391,7 +391,7 @@ namespace Fendavia
 				if (this.StandardButton(0f, 50f, "Exit Teleporter", false, 15)) this.subMenu = 3.3f;
 				GUI.EndScrollView();
 			}
-			if (this.subMenu == 3.1f) //3.1f
+			if (this.subMenu == 3.1f)
 			{
 				GUI.Box(new Rect(330f, 120f, 315f, 320f), "Teleporter: <b>" + "Character" + "</b>");
 				this.subScrollPosition = GUI.BeginScrollView(new Rect(335f, 140f, 310f, 300f), this.subScrollPosition, new Rect(0f, 0f, 290f, 300f), false, true);
@@ -404,7 +404,7 @@ namespace Fendavia
 				GUI.EndScrollView();
 				this.ButtonBack(3f);
 			}
-			if (this.subMenu == 3.2f) //3.2f
+			if (this.subMenu == 3.2f)
 			{
 				GUI.Box(new Rect(330f, 120f, 315f, 320f), "Teleporter: <b>" + "Notebook" + "</b>");
 				this.subScrollPosition = GUI.BeginScrollView(new Rect(335f, 140f, 310f, 300f), this.subScrollPosition, new Rect(0f, 0f, 290f, 300f), false, true);
@@ -417,7 +417,7 @@ namespace Fendavia
 				GUI.EndScrollView();
 				this.ButtonBack(3f);
 			}
-			if (this.subMenu == 3.3f) //3.3f
+			if (this.subMenu == 3.3f)
 			{
 				GUI.Box(new Rect(330f, 120f, 315f, 320f), "Teleporter: <b>" + "Exit" + "</b>");
 				this.subScrollPosition = GUI.BeginScrollView(new Rect(335f, 140f, 310f, 300f), this.subScrollPosition, new Rect(0f, 0f, 290f, 300f), false, true);
@@ -486,10 +486,7 @@ namespace Fendavia
 			if (this.StandardButton(0f, 125f, "Teleport Character to You", false, 13)) if (this.placeholders.tempCharacterId != 3) this.characters[this.placeholders.tempCharacterId].GetComponent<NavMeshAgent>().Warp(new Vector3(this.transform.position.x, this.characters[this.placeholders.tempCharacterId].transform.position.y, this.transform.position.z));
 				else this.characters[this.placeholders.tempCharacterId].transform.position = new Vector3(this.transform.position.x, this.gameController.bully.transform.position.y, this.transform.position.z);
 			if (this.StandardButton(0f, 150f, "Teleport You to Character", false, 13)) this.transform.position = new Vector3(this.characters[this.placeholders.tempCharacterId].transform.position.x, this.transform.position.y, this.characters[this.placeholders.tempCharacterId].transform.position.z);
-			float num = 175f;
-			string text = "Character Size:";
-			var scale = this.characters[this.placeholders.tempCharacterId].transform.localScale;
-			var scaleValue = this.ValueEditor(num, text, scale.x.ToString(), 1, false, 31);
+			var scaleValue = this.ValueEditor(175f, "Character Size:", this.characters[this.placeholders.tempCharacterId].transform.localScale.x.ToString(), 1, false, 31);
 			this.characters[this.placeholders.tempCharacterId].transform.localScale = new Vector3(scaleValue, scaleValue, scaleValue);
 			// Advanced options are drawn from this height, right below the basic ones. It is set
 			// before AdvancedCharacterOptions runs in the same frame.
@@ -499,7 +496,7 @@ namespace Fendavia
 		public void AdvancedCharacterOptions()
 		{
 			// Toggles jumpsMax between 5 and 10. Any other value goes to 10.
-			if (this.placeholders.tempCharacterId == 1) { if (this.StandardButton(0f, this.characterOptionsMax, "10 Jumps: " + (!(JumpRopeScript.jumpsMax == 5)).ToString(), false, 23)) { if (JumpRopeScript.jumpsMax == 5) JumpRopeScript.jumpsMax = 10; else JumpRopeScript.jumpsMax = 5; } }
+			if (this.placeholders.tempCharacterId == 1) { if (this.StandardButton(0f, this.characterOptionsMax, "10 Jumps: " + (JumpRopeScript.jumpsMax != 5).ToString(), false, 23)) { if (JumpRopeScript.jumpsMax == 5) JumpRopeScript.jumpsMax = 10; else JumpRopeScript.jumpsMax = 5; } }
 			else
 			{
 				if (this.placeholders.tempCharacterId == 3) { if (this.StandardButton(0f, this.characterOptionsMax, "Cooldown: " + (!ModMenuBase.noBullyTimeout).ToString(), false, 24)) ModMenuBase.noBullyTimeout = !ModMenuBase.noBullyTimeout; }
