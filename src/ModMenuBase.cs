@@ -307,11 +307,11 @@ namespace Fendavia
 					{
 						// Instantiate copies the child label too. GetComponentInChildren is given
 						// true so the label is found even while GPS has it hidden.
-						GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.characters[i], this.characters[i].transform.position, Quaternion.identity);
-						gameObject.name = this.characters[i].name;
-						gameObject.GetComponentInChildren<TextMesh>(true).text = this.characters[i].name + " (Clone)";
-						this.clones.Add(gameObject);
-						this.gpsTexts.Add(gameObject.GetComponentInChildren<TextMesh>(true).gameObject);
+						GameObject clone = UnityEngine.Object.Instantiate<GameObject>(this.characters[i], this.characters[i].transform.position, Quaternion.identity);
+						clone.name = this.characters[i].name;
+						clone.GetComponentInChildren<TextMesh>(true).text = this.characters[i].name + " (Clone)";
+						this.clones.Add(clone);
+						this.gpsTexts.Add(clone.GetComponentInChildren<TextMesh>(true).gameObject);
 					}
 				GUI.EndScrollView();
 				this.ButtonBack(1.2f);
@@ -477,7 +477,7 @@ namespace Fendavia
 			if (this.StandardButton(0f, 0f, (this.characters[this.placeholders.tempCharacterId].activeSelf ? "Disable Character" : "Enable Character"), false, 9)) { this.characters[this.placeholders.tempCharacterId].SetActive(!this.characters[this.placeholders.tempCharacterId].activeSelf); for (ushort i = 0; i < this.clones.Count; i++) if (this.clones[i].name == this.characters[this.placeholders.tempCharacterId].name) this.clones[i].SetActive(!this.clones[i].activeSelf); }
 			if (this.StandardButton(0f, 25f, "Character ignores Player: " + (!ModMenuBase.characterEvents[this.placeholders.tempCharacterId]).ToString(), false, 6)) ModMenuBase.characterEvents[this.placeholders.tempCharacterId] = !ModMenuBase.characterEvents[this.placeholders.tempCharacterId];
 			ModMenuBase.runningSpeedMultiplier[this.placeholders.tempCharacterId] = this.ValueEditor(50, "Character Speed Multiplier:", ModMenuBase.runningSpeedMultiplier[this.placeholders.tempCharacterId].ToString(), 0, true, 7);
-			if (this.StandardButton(0f, 75f, "Clone Character", false, 0)) { GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.characters[this.placeholders.tempCharacterId], this.characters[this.placeholders.tempCharacterId].transform.position, Quaternion.identity); gameObject.name = this.characters[this.placeholders.tempCharacterId].name; gameObject.GetComponentInChildren<TextMesh>(true).text = this.characters[this.placeholders.tempCharacterId].name + " (Clone)"; this.clones.Add(gameObject); this.gpsTexts.Add(gameObject.GetComponentInChildren<TextMesh>(true).gameObject); }
+			if (this.StandardButton(0f, 75f, "Clone Character", false, 0)) { GameObject clone = UnityEngine.Object.Instantiate<GameObject>(this.characters[this.placeholders.tempCharacterId], this.characters[this.placeholders.tempCharacterId].transform.position, Quaternion.identity); clone.name = this.characters[this.placeholders.tempCharacterId].name; clone.GetComponentInChildren<TextMesh>(true).text = this.characters[this.placeholders.tempCharacterId].name + " (Clone)"; this.clones.Add(clone); this.gpsTexts.Add(clone.GetComponentInChildren<TextMesh>(true).gameObject); }
 			// Destroy only takes effect at the end of the frame, so the labels' parents, which are
 			// the clones, can still be read by name in the second loop. Labels are only dropped
 			// from the list because they are destroyed with their clone. With ushort, index-- at 0
@@ -523,12 +523,12 @@ namespace Fendavia
 			if (!(this.storedValues[id] is null)) { if (this.storedValues[id] != orgVal && this.storedValues[id] != "") { if (this.storedValues[id][this.storedValues[id].Length - 1].ToString() != ".") this.storedValues[id] = orgVal; } }
 			else this.storedValues[id] = orgVal;
 
-			float xMultiplier = 203;
+			float multiplierX = 203;
 			if (helpId != -1) { if (GUI.Button(new Rect(275f, posY, 20f, 20f), "?")) { if (this.subMenu != -1) this.storedSubMenu = this.subMenu; this.subMenu = -1; this.placeholders.mainHelpId = helpId; } }
-			else xMultiplier += 25;
+			else multiplierX += 25;
 			GUI.Label(new Rect(0f, posY, 265f, 20f), text);
-			if (multiplier) GUI.Label(new Rect(xMultiplier, posY, 265f, 20f), "x");
-			this.storedValues[id] = GUI.TextField(new Rect(xMultiplier + 7, posY, 60f, 20f), this.storedValues[id]);
+			if (multiplier) GUI.Label(new Rect(multiplierX, posY, 265f, 20f), "x");
+			this.storedValues[id] = GUI.TextField(new Rect(multiplierX + 7, posY, 60f, 20f), this.storedValues[id]);
 
 			// Text that does not parse, such as "", "-" or "2.5x", falls through and returns
 			// orgVal, so the edited value stays unchanged while the field keeps the typed text.
@@ -538,13 +538,13 @@ namespace Fendavia
 		}
 
 		/// <summary>
-		/// With a "?" help button the main button is 270 wide, otherwise 295. title2 places the
+		/// With a "?" help button the main button is 270 wide, otherwise 295. markX places the
 		/// "..." mark that shows the entry opens a sub-screen.
 		/// </summary>
 		public bool StandardButton(float posX, float posY, string text, bool subMenu = false, int helpId = -1)
 		{
-			float title1 = 270;
-			float title2 = 253;
+			float buttonWidth = 270;
+			float markX = 253;
 			if (helpId != -1)
 			{
 				if (GUI.Button(new Rect(275f + posX, posY, 20f, 20f), "?"))
@@ -556,11 +556,11 @@ namespace Fendavia
 			}
 			else
 			{
-				title1 = 295;
-				title2 = 278;
+				buttonWidth = 295;
+				markX = 278;
 			}
-			bool result = GUI.Button(new Rect(posX, posY, title1, 20f), text);
-			if (subMenu) GUI.Label(new Rect(posX + title2, posY, 12f, 20f), "<color=#000000ff>...</color>");
+			bool result = GUI.Button(new Rect(posX, posY, buttonWidth, 20f), text);
+			if (subMenu) GUI.Label(new Rect(posX + markX, posY, 12f, 20f), "<color=#000000ff>...</color>");
 			return result;
 		}
 
