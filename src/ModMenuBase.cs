@@ -116,12 +116,12 @@ namespace Fendavia
 			this.InstanciateGPSTexts();
 			// Needs at least four exit triggers. Exit numbers follow the order FindObjectsOfType
 			// returns them in.
-			for (ushort i = 0; i < 4; i++) this.allExits[i] = FindObjectsOfType<ExitTriggerScript>()[i].gameObject;
+			for (ushort i = 0; i < this.allExits.Length; i++) this.allExits[i] = FindObjectsOfType<ExitTriggerScript>()[i].gameObject;
 			// Speeds and events are static and outlive a scene, so each Start resets them.
 			// characterEvents true means the character reacts to the player, and the buttons show
 			// its negation as "ignores Player".
-			for (ushort i = 0; i < 8; i++) ModMenuBase.runningSpeedMultiplier[i] = 1f;
-			for (ushort i = 0; i < 7; i++) ModMenuBase.characterEvents[i] = true;
+			for (ushort i = 0; i < ModMenuBase.runningSpeedMultiplier.Length; i++) ModMenuBase.runningSpeedMultiplier[i] = 1f;
+			for (ushort i = 0; i < ModMenuBase.characterEvents.Length; i++) ModMenuBase.characterEvents[i] = true;
 
 			var gameObjects = GameObject.FindGameObjectsWithTag("Notebook");
 			// The first two "Notebook"-tagged objects are skipped and at most seven are kept.
@@ -182,7 +182,7 @@ namespace Fendavia
 			ModMenuBase.noclip = false;
 
 			ModMenuBase.runningSpeedMultiplier = new float[8];
-			for (ushort i = 0; i < 8; i++) ModMenuBase.runningSpeedMultiplier[i] = 1f;
+			for (ushort i = 0; i < ModMenuBase.runningSpeedMultiplier.Length; i++) ModMenuBase.runningSpeedMultiplier[i] = 1f;
 			ModMenuBase.characterEvents = new bool[7];
 			ModMenuBase.infiniteItems = false;
 
@@ -351,7 +351,7 @@ namespace Fendavia
 			{
 				GUI.Box(new Rect(330f, 120f, 315f, 320f), "Inventory Editor");
 				this.subScrollPosition = GUI.BeginScrollView(new Rect(335f, 140f, 310f, 300f), this.subScrollPosition, new Rect(0f, 0f, 290f, 300f), false, true);
-				for (ushort i = 0; i < 3; i++)
+				for (ushort i = 0; i < ModMenuBase.slotItemNames.Length; i++)
 				{
 					GUI.Label(new Rect(0f, i * 40f, 265f, 20f), "Inventory Slot " + (i + 1));
 					if (this.StandardButton(0f, 20f + (i * 40), ModMenuBase.slotItemNames[i], false)) { this.placeholders.tempInventorySlot = i; this.subMenu = 2.2f; }
