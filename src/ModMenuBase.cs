@@ -343,7 +343,7 @@ namespace Fendavia
 				this.subScrollPosition = GUI.BeginScrollView(new Rect(335f, 140f, 310f, 300f), this.subScrollPosition, new Rect(0f, 0f, 290f, 300f), false, true);
 				if (this.StandardButton(0f, 0f, "Edit Inventory Slots", true, 10)) this.subMenu = 2.1f;
 				if (this.StandardButton(0f, 25f, "Edit Item Values", true, 11)) this.subMenu = 2.3f;
-				if (this.StandardButton(0f, 50f, "Infinite Items: " + ModMenuBase.infiniteItems, true, 12)) { ModMenuBase.infiniteItems = !ModMenuBase.infiniteItems; GUI.EndScrollView(); return; }
+				if (this.StandardButton(0f, 50f, "Infinite Items: " + ModMenuBase.infiniteItems, true, 12)) ModMenuBase.infiniteItems = !ModMenuBase.infiniteItems;
 				GUI.EndScrollView();
 				return;
 			}
